@@ -83,10 +83,6 @@ namespace Aviso_Server
 					{
 						Aviso_server(productosPendientesRetirar, new EventArgs());
 					}
-					
-					// If the query or a handler throws, this wait is skipped and the next query
-					// starts at once.
-					Thread.Sleep(5000);
 				}
 				catch(ThreadAbortException exc) 
 				{
@@ -96,7 +92,8 @@ namespace Aviso_Server
 				catch(Exception exc) 
 				{
 					log.WriteLog(csLog.LogTypus.Error, exc, null);
-				}				
+				}
+				Thread.Sleep(5000);
 			}
 		}
 

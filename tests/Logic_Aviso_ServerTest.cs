@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.IO;
 using System.Net;
 using System.Threading;
 using Communications;
@@ -43,6 +44,19 @@ namespace Aviso_Server.Tests
 			num = 0;
 			Thread.Sleep(6000);
 			Assert.Equal(0, num);
+		}
+
+		[Fact]
+		public void ConsultaFallidaSeRegistraYEspera()
+		{
+			File.Delete("error.log");
+			Logic_Aviso_Server logic = new Logic_Aviso_Server(new CsCommunications(), new csLog("error.log"), "sin numero");
+			Assert.True(SpinWait.SpinUntil(() => File.Exists("error.log"), 5000));
+			Thread.Sleep(1000);
+			string[] lines = File.ReadAllLines("error.log");
+			logic.Dispose();
+			Assert.Single(lines);
+			Assert.Contains(" Error ", lines[0]);
 		}
 	}
 }
