@@ -41,7 +41,7 @@ namespace Aviso_Server
 		/// <summary>
 		/// El módulo de depuración de errores
 		/// </summary>
-		Log.csLog log = null;
+		csLog log = null;
 
 		/// <summary>
 		/// True si queremos que pare
